@@ -51,12 +51,8 @@ public class CrSettings
             get { return lang;}
         }
         
-        /// <summary>
-        /// Returns the local-bank flag, not isGovnoBank, so this property always equals
-        /// EnableLocalBank.
-        /// </summary>
         public static bool GovnoBank{
-            get{ return isLocalBank;}
+            get{ return isGovnoBank;}
         }
 
         public static bool EnableStandaloneBuild{

@@ -28,9 +28,9 @@ public class HUDProfile : MonoBehaviour
 	
     public void OnTouch(Vector2 position){
         // Ignores touches whose raycast hits another object, and opens the panel only when no
-        // avatar window is registered.
+        // profile panel is registered.
         if(SceneUtils.MainCameraRaycastName(position) != name)return;
-        if(!Game.GetWindowState().ExistWindow("AVATAR_PANEL"))
+        if(!Game.GetWindowState().ExistWindow(ProfilePanel.PANEL_NAME))
             ProfilePanel.Create(); 
     }
     

@@ -101,12 +101,10 @@ namespace SaveSystem
             SaveSettings();
         }
 
-        /// <summary>
-        /// Unlike add and delete, this does not call SaveSettings.
-        /// </summary>
         public virtual void setCurrent(int ID)
         {
             dataManager.data.currentID=ID;
+            SaveSettings();
         }
     }
 
