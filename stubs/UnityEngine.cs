@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -416,7 +415,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { Played.Add(clip); }
     }
 
-    public enum SystemLanguage { English, French, German, Russian, Unknown }
+    public enum SystemLanguage { English, Russian }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
@@ -446,7 +445,6 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z); }
     }
 
     public struct Color
@@ -455,6 +453,5 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white { get { return new Color(1, 1, 1); } }
         public static Color yellow { get { return new Color(1, 1, 0); } }
-        public static Color black { get { return new Color(0, 0, 0); } }
     }
 }
