@@ -41,7 +41,7 @@ public static class Host
         SoundManager sounds = sound.AddComponent<SoundManager>();
         sounds.panelAppear = new AudioClip { name = "panel_appear" };
         sounds.panelDisappear = new AudioClip { name = "panel_disappear" };
-        Run("wait 0.5");
+        RunFrames(0.5f);
     }
 
     static GameObject ProfilePanelPrefab()
@@ -103,8 +103,13 @@ public static class Host
             default:
                 return "commands: touch NAME, press NAME, type TEXT, wait SECONDS\n";
         }
-        for (int i = (int)Math.Ceiling(seconds / FrameTime); i > 0; i--) Engine.Step(FrameTime);
+        RunFrames(seconds);
         return Screen();
+    }
+
+    static void RunFrames(float seconds)
+    {
+        for (int i = (int)Math.Ceiling(seconds / FrameTime); i > 0; i--) Engine.Step(FrameTime);
     }
 
     static T Find<T>(string name) where T : Component
