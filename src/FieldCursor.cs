@@ -17,15 +17,14 @@ public class FieldCursor : MonoBehaviour
 	}
 
     /// <summary>
-    /// Polls every 0.2 s until the caret child of the parent field exists; FindChild returning null
-    /// would throw on .gameObject, so the caret must be there by the time it is looked up.
+    /// Polls every 0.2 s until the caret child of the parent field exists.
     /// </summary>
     IEnumerator cor_Init()
     {
         while(caret==null)
         {
             yield return new WaitForSeconds(0.2f);
-            caret=Field.transform.FindChild("TextField - caret").gameObject;
+            caret=Field.transform.FindChild("TextField - caret")?.gameObject;
         }
         isInit=true;
     }

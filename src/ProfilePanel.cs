@@ -18,9 +18,8 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
 	private DarkTextureManager dark = new DarkTextureManager();
 	
 	/// <summary>
-	/// Fills the view slots in dictionary key order. Extra slots get ids 0, -1, -2 and so on by
-	/// slot index, so the first empty slot can be id 0 and is then treated as an existing profile
-	/// by RefreshButton.
+	/// Fills the view slots in dictionary key order. Extra slots get ids -1, -2 and so on by slot
+	/// index.
 	/// </summary>
 	public void Init(object initData)
 	{
@@ -41,7 +40,7 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
                 if(profileKeys[j]==SaveManager.CurrentProfile.ID)
                     currentView=pview;
             } else {
-                pview.Init(-j, string.Empty, setActiveAction);
+                pview.Init(-j-1, string.Empty, setActiveAction);
             }
             j++;
         }
@@ -228,7 +227,7 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
                 if(profileKeys[j]==SaveManager.CurrentProfile.ID)
                     currentView=pview;
             } else {
-                pview.Init(-j, string.Empty, setActiveAction);
+                pview.Init(-j-1, string.Empty, setActiveAction);
             }
             j++;
         }

@@ -105,5 +105,14 @@ public class ProfileScreenTests : SceneTest
         Transform caret = Find("TextField - caret").transform;
         Assert.Equal(caret.localPosition.x + 4, Find("Cursor").transform.localPosition.x);
         Assert.Equal(3 * UITextField.CharWidth, caret.localPosition.x);
+
+        GameObject field = new GameObject("TextField");
+        GameObject cursor = new GameObject("Cursor");
+        cursor.transform.parent = field.transform;
+        cursor.AddComponent<FieldCursor>();
+        Run("wait 1");
+        field.AddComponent<UITextField>().Text = "ab";
+        Run("wait 1");
+        Assert.Equal(2 * UITextField.CharWidth + 4, cursor.transform.localPosition.x);
     }
 }
