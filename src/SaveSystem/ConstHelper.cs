@@ -125,9 +125,9 @@ namespace SaveSystem{
             foreach(XmlNode node in doc.ChildNodes)
                 if(node.Name == ConstHelper.rootKey)
                 {
-                    foreach(XmlNode node0 in node.ChildNodes)
+                    foreach(XmlNode child in node.ChildNodes)
                     {
-                        if(node0.Name==name)return node0;
+                        if(child.Name==name)return child;
                     }
                 }
             UnityEngine.Debug.Log("no key "+name);
@@ -173,12 +173,12 @@ namespace SaveSystem{
         /// </summary>
         public static int addProfile(XmlNode profiles)
         {
-            int id=int.Parse(profiles.Attributes["MaxID"].Value)+1;
-            (profiles as XmlElement).SetAttribute("MaxID", id.ToString());
+            int id=int.Parse(profiles.Attributes[ConstHelper.maxIDKey].Value)+1;
+            (profiles as XmlElement).SetAttribute(ConstHelper.maxIDKey, id.ToString());
             XmlDocument doc=profiles.OwnerDocument;
-            XmlElement a=doc.CreateElement("user");
-            a.SetAttribute("id", id.ToString());
-            profiles.AppendChild(a);
+            XmlElement user=doc.CreateElement(ConstHelper.profileNodeKey);
+            user.SetAttribute(ConstHelper.profileIdKey, id.ToString());
+            profiles.AppendChild(user);
             return id;
         }
 
@@ -189,10 +189,10 @@ namespace SaveSystem{
         public static void deleteProfile(XmlNode profiles, int id)
         {
             XmlNode deleteNode=null;
-            foreach(XmlNode node0 in profiles.ChildNodes)
+            foreach(XmlNode node in profiles.ChildNodes)
             {
-                if(int.Parse(node0.Attributes["id"].Value)==id)
-                    deleteNode = node0;
+                if(int.Parse(node.Attributes[ConstHelper.profileIdKey].Value)==id)
+                    deleteNode = node;
             }
             if(deleteNode!=null)
                 profiles.RemoveChild(deleteNode);
@@ -200,7 +200,7 @@ namespace SaveSystem{
 
         public static void setCurrent(XmlNode profile, int ID)
         {
-            (profile as XmlElement).SetAttribute("current", ID.ToString());
+            (profile as XmlElement).SetAttribute(ConstHelper.currentProfileKey, ID.ToString());
         }
 
         public static System.Collections.Generic.List<int> getProfileList(XmlNode profiles)
@@ -209,9 +209,9 @@ namespace SaveSystem{
             // Only user elements are read; other child nodes are skipped.
             foreach(XmlNode profile in profiles)
             {
-                if(profile.Name=="user")
+                if(profile.Name==ConstHelper.profileNodeKey)
                 {
-                    int id=int.Parse(profile.Attributes["id"].Value);
+                    int id=int.Parse(profile.Attributes[ConstHelper.profileIdKey].Value);
                     list.Add(id);
                 }
             }
