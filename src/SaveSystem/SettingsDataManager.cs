@@ -24,15 +24,15 @@ namespace SaveSystem{
         {
             SettingsDataManager.SaveData savedata=new SettingsDataManager.SaveData();
 
-            List<int> tmp=new List<int>();
-            foreach(int i in data.profiles)
+            List<int> profiles=new List<int>();
+            foreach(int id in data.profiles)
             {
-                tmp.Add(i);
+                profiles.Add(id);
             }
 
             savedata.currentID=data.currentID;
             savedata.maxID=data.maxID;
-            savedata.profiles=tmp;
+            savedata.profiles=profiles;
             return savedata;
         }
 
