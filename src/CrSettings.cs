@@ -65,13 +65,11 @@ public class CrSettings
         /// </summary>
         public static string TakePath()
         {
-            string path=Application.dataPath;
-            StringBuilder sb=new StringBuilder(path);
+            StringBuilder sb=new StringBuilder(Application.dataPath);
             for(int i=0;i<sb.Length;i++){
                 if(sb[i]=='/') sb[i]='\\';
             }
-            path=sb.ToString();
-            return path;
+            return sb.ToString();
         }
 
         public static string getHudPanelPath(){

@@ -23,8 +23,6 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
 	/// </summary>
 	public void Init(object initData)
 	{
-	    Action<int> setActiveAction=new Action<int>(setActive);
-
 		closeButton.SetValueChangedDelegate(onClose);
 
 	    Dictionary<int,SaveSystem.Profile> profileList = SaveManager.ProfileList;
@@ -34,13 +32,13 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
         foreach(ProfileView pview in profileViews)
         {
             if(j<profileKeys.Count){
-                pview.Init(profileKeys[j], profileList[profileKeys[j]].Name, setActiveAction);
+                pview.Init(profileKeys[j], profileList[profileKeys[j]].Name, setActive);
                 // currentView stays null if no key matches the current profile, and RefreshButton
                 // would then throw.
                 if(profileKeys[j]==SaveManager.CurrentProfile.ID)
                     currentView=pview;
             } else {
-                pview.Init(-j-1, string.Empty, setActiveAction);
+                pview.Init(-j-1, string.Empty, setActive);
             }
             j++;
         }
@@ -214,8 +212,6 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
 	    SaveManager.deleteProfile(currentView.id);
         currentView.profileButton.GetComponent<UIButton>().SetColor(Color.white);
 
-	    Action<int> setActiveAction=new Action<int>(setActive);
-
 	    Dictionary<int,SaveSystem.Profile> profileList = SaveManager.ProfileList;
         List<int> profileKeys = new List<int>(profileList.Keys);
 
@@ -223,11 +219,11 @@ public class ProfilePanel : Singleton<ProfilePanel>, IPanel, IHudPanel<object>
         foreach(ProfileView pview in profileViews)
         {
             if(j<profileKeys.Count){
-                pview.Init(profileKeys[j], profileList[profileKeys[j]].Name, setActiveAction);
+                pview.Init(profileKeys[j], profileList[profileKeys[j]].Name, setActive);
                 if(profileKeys[j]==SaveManager.CurrentProfile.ID)
                     currentView=pview;
             } else {
-                pview.Init(-j-1, string.Empty, setActiveAction);
+                pview.Init(-j-1, string.Empty, setActive);
             }
             j++;
         }

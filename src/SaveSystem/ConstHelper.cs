@@ -48,8 +48,7 @@ namespace SaveSystem{
         /// </summary>
         static public void deleteDirectory(int id)
         {
-            string path=ConstHelper.winLocation+"profile_"+id+"\\";
-            Directory.Delete(path, true);
+            Directory.Delete(ConstHelper.winLocation+"profile_"+id+"\\", true);
         }
 
         /// <summary>
@@ -67,8 +66,7 @@ namespace SaveSystem{
 
         static public string getSettingsPath()
         {
-            string path=ConstHelper.winLocation+ConstHelper.fileSettingsKey;
-            return path;
+            return ConstHelper.winLocation+ConstHelper.fileSettingsKey;
         }
 
         /// <summary>
@@ -76,32 +74,27 @@ namespace SaveSystem{
         /// </summary>
         static public bool hasFile(string profilePath, string file)
         {
-            string path=profilePath+"\\"+file+".bin";
-            return File.Exists(path);
+            return File.Exists(profilePath+"\\"+file+".bin");
         }
 
         static public string getFilePath(string profilePath, string file)
         {
-            string path=profilePath+"\\"+file+".bin";
-            return path;
+            return profilePath+"\\"+file+".bin";
         }
 
         static public bool checkData()
         {
-            bool code=File.Exists(ConstHelper.winLocation+ConstHelper.fileSettingsKey);
-            return code;
+            return File.Exists(ConstHelper.winLocation+ConstHelper.fileSettingsKey);
         }
 
         static public void createProfilePath(int id)
         {
-            string path=ConstHelper.winLocation+"profile_"+id+"\\";
-            Directory.CreateDirectory(path);
+            Directory.CreateDirectory(ConstHelper.winLocation+"profile_"+id+"\\");
         }
 
         static public string getProfileSettingsPath(int id)
         {
-            string path=ConstHelper.winLocation+"profile_"+id+"\\"+ConstHelper.fileProfileKey+".xml";
-            return path;
+            return ConstHelper.winLocation+"profile_"+id+"\\"+ConstHelper.fileProfileKey+".xml";
         }
     }
 
